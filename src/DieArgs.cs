@@ -54,8 +54,8 @@ namespace TorlaNex.Networking.Messages.GoBoom
         }
         public override void OnPushedToPool()
         {
-            ObjectPool<Vector2>.Return(origin);
-            ObjectPool<Vector2>.Return(destination);
+            origin = null;
+            destination = null;
             base.OnPushedToPool();
         }
     }

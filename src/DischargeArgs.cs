@@ -37,12 +37,12 @@ namespace TorlaNex.Networking.Messages.GoBoom
             base.OnPoppedFromPool();
         }
         /// <summary>
-        /// pos goes back to the pool but the field is not cleared, so it still points at the pooled
-        /// Vector2.
+        /// The setter returns pos to the pool and clears the field, so a pooled DischargeArgs
+        /// holds no reference to it.
         /// </summary>
         public override void OnPushedToPool()
         {
-            ObjectPool<Vector2>.Return(pos);
+            pos = null;
             base.OnPushedToPool();
         }
     }

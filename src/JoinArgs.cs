@@ -35,7 +35,7 @@ namespace TorlaNex.Networking.Messages.GoBoom
         }
         public override void OnPushedToPool()
         {
-            ObjectPool<SyncArgs>.Return(args);
+            args = null;
             base.OnPushedToPool();
         }
     }

@@ -56,8 +56,8 @@ namespace TorlaNex.Networking.Messages.GoBoom
         }
         public override void OnPushedToPool()
         {
-            ObjectPool<Vector2>.Return(pos);
-            ObjectPool<NList<NByte>>.Return(path);
+            pos = null;
+            path = null;
             base.OnPushedToPool();
         }
     }

@@ -194,4 +194,16 @@ public class MessageTests
 
         Assert.Throws<Exception>(() => pos.x);
     }
+
+    [Fact]
+    public void MessageTakenAgainLeavesAnotherMessagesVector2Alone()
+    {
+        var die = ObjectPool<DieArgs>.Get();
+        ObjectPool<DieArgs>.Return(die);
+        var relay = ObjectPool<RelayArgs>.Get();
+        relay.pos.x = 5;
+        ObjectPool<DieArgs>.Get();
+
+        Assert.Equal(5, relay.pos.x);
+    }
 }

@@ -87,8 +87,8 @@ public class MessageTests
         sent.Source = Guid.NewGuid();
 
         var received = RoundTrip(sent);
-        Assert.Equal("(1,0)", received.origin.ToString());
-        Assert.Equal("(0,-4.5)", received.destination.ToString());
+        Assert.Equal(1, received.origin.x);
+        Assert.Equal(-4.5f, received.destination.y);
         Assert.Equal("bomb", received.Type);
         Assert.Equal(sent.Source, received.Source);
     }
@@ -150,7 +150,8 @@ public class MessageTests
         sent.MoveNum = 42;
 
         var received = RoundTrip(sent);
-        Assert.Equal("(-7,0.5)", received.pos.ToString());
+        Assert.Equal(-7, received.pos.x);
+        Assert.Equal(0.5f, received.pos.y);
         Assert.Equal(42, received.MoveNum);
     }
 

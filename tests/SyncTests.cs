@@ -35,7 +35,8 @@ public class SyncTests
         Assert.Equal(2, received.Data.Count);
         var position = Assert.IsType<SyncData<Vector2>>(received.Data[0]);
         Assert.Equal((byte)SyncDataType.position, position.Key);
-        Assert.Equal("(1.5,-2)", position.Value.ToString());
+        Assert.Equal(1.5f, position.Value.x);
+        Assert.Equal(-2, position.Value.y);
         var health = Assert.IsType<SyncData<NInt32>>(received.Data[1]);
         Assert.Equal((byte)SyncDataType.Health, health.Key);
         Assert.Equal(75, health.Value.value);

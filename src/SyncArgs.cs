@@ -73,7 +73,7 @@ namespace TorlaNex.Networking.Messages.GoBoom
         /// </summary>
         public override void OnPushedToPool()
         {
-            ObjectPool<NRaw>.Return(raw);
+            raw = null;
             foreach (var d in Data)
                 d.Dispose();
 
@@ -99,7 +99,10 @@ namespace TorlaNex.Networking.Messages.GoBoom
                 {
                     IByteReference next = SyncCallbacks[type].GetInstance();
                     if (!next.Fill(bytes, ref i))
+                    {
+                        (next as ISyncData).Dispose();
                         return;
+                    }
 
                     if (next is ISyncData)
                         Data.Add(next as ISyncData);

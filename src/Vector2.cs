@@ -56,10 +56,11 @@ namespace TorlaNex.Networking.Messages.GoBoom
             base.OnPoppedFromPool();
         }
         /// <summary>
-        /// pos is set to null here without being returned to the Vector2 pool.
+        /// pos goes back to the Vector2 pool and the field is cleared.
         /// </summary>
         public override void OnPushedToPool()
         {
+            ObjectPool<Vector2>.Return(pos);
             Set("pos", null);
             base.OnPushedToPool();
         }

@@ -76,4 +76,15 @@ public class SyncTests
         Assert.Empty(sync.Data);
         Assert.All(records, record => Assert.True(((TypeConfiguration)record).isPooled));
     }
+
+    [Fact]
+    public void SyncArgsTakenAgainLeavesAnotherUsersRawAlone()
+    {
+        var sync = ObjectPool<SyncArgs>.Get();
+        ObjectPool<SyncArgs>.Return(sync);
+        var raw = ObjectPool<NRaw>.Get();
+        ObjectPool<SyncArgs>.Get();
+
+        Assert.NotSame(raw, ObjectPool<NRaw>.Get());
+    }
 }

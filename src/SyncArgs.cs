@@ -158,7 +158,7 @@ namespace TorlaNex.Networking.Messages.GoBoom
         }
         public void Dispose()
         {
-            ObjectPool<SyncData<T>>.Return(this as SyncData<T>);
+            ObjectPool<SyncData<T>>.Return(this);
         }
     }
 

@@ -7,8 +7,7 @@ namespace TorlaNex.Networking.Messages.GoBoom
     public class DieArgs : Utilities.NetMessage.TypeConfiguration
     {
         /// <summary>
-        /// Setting a different Vector2 returns the old one to its pool; the "o" and "d" keys keep
-        /// the wire names short.
+        /// Setting a different Vector2 returns the old one to its pool.
         /// </summary>
         public Vector2 origin { get { return Get<Vector2>("o"); }
             set
